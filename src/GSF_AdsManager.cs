@@ -31,7 +31,14 @@ public class GSF_AdsManager
 
         ConsoliAds.Instance.HideBanner();
     }
+    /// <summary>
+    /// Applies a paid remove-ads: the flag and the pref that the game reads, saved, and the banner hidden.
+    /// </summary>
     public static void RemoveAdvertisements()
     {
+        SaveData.Instance.RemoveAds = true;
+        PlayerPrefs.SetInt("RemoveAds", 1);
+        GSF_SaveLoad.SaveProgress();
+        HideBanner();
     }
 }

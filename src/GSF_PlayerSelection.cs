@@ -20,6 +20,22 @@ public class SaveData
     public int Level = 1;
 }
 
+[System.Serializable]
+public class Selection_Elements
+{
+    public Slider FillBar;
+    public GameObject LoadingScreen;
+    public GameObject buyBtn;
+    public GameObject PrevBtn;
+    public GameObject NextBtn;
+    public Text starsCounter;
+    public Text InfoText;
+    public Image Speed_Bar;
+    public Image Handling_Bar;
+    public Image Acceleration_Bar;
+    public Button PlayBtn;
+}
+
 
 
 [System.Serializable]

@@ -7,12 +7,13 @@ public class StartCameraAnim : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-	 
+		startAnimCam.SetActive(true);
+		mainCam.SetActive(false);
 	}
 	
 	// Use this for initialization
 	void Start () {
-
+		MoveAnimCam();
 	}
 	
 	// Update is called once per frame
@@ -20,11 +21,18 @@ public class StartCameraAnim : MonoBehaviour {
 	
 	}
 
+	/// <summary>
+	/// Moves the start camera to z = valuesToMove, then hands over to the main camera.
+	/// </summary>
 	void MoveAnimCam()
 	{
+		iTween.MoveTo(startAnimCam, iTween.Hash("z", valuesToMove, "time", timeToComplete, "easeType", iTween.EaseType.linear));
+		Invoke("EnableMainCam", timeToComplete);
 	}
 
 	void EnableMainCam()
 	{
+		startAnimCam.SetActive(false);
+		mainCam.SetActive(true);
 	}
 }
