@@ -96,8 +96,7 @@ public static class Host
 		foreach (Object obj in destroyQueue.ToList())
 		{
 			MarkDestroyed(obj);
-			Component component = obj as Component;
-			if (component != null)
+			if (obj is Component component)
 				component.gameObject.components.Remove(component);
 			else
 				Objects.Remove((GameObject)obj);
@@ -167,8 +166,7 @@ public static class Host
 	static void MarkDestroyed(Object obj)
 	{
 		obj.destroyed = true;
-		GameObject gameObject = obj as GameObject;
-		if (gameObject != null)
+		if (obj is GameObject gameObject)
 			gameObject.components.ForEach(c => c.destroyed = true);
 	}
 }
