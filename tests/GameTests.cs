@@ -216,10 +216,13 @@ public class PlayerSelectionTests : GameTest
 		Program.Press("GSF_PlayerSelection.PlayLevel");
 		Assert.True(Obj("LoadingScreen").activeSelf);
 		Assert.Equal(1, GameManager.Instance.CurrentPlayer);
+		Slider fillBar = Obj("FillBar").GetComponent<Slider>();
 		Host.RunFrame();
 		Host.RunFrame();
 		Assert.Equal("PlayerSelection", Host.ActiveScene);
+		Assert.Equal(0.45f, fillBar.value);
 		Host.RunFrame();
+		Assert.Equal(1f, fillBar.value);
 		Assert.Equal("Gameplay", Host.ActiveScene);
 	}
 
