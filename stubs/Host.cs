@@ -32,9 +32,8 @@ public static class Host
 	/// <summary>Starts the game afresh, as a new launch of the app: nothing is kept but the saved prefs.</summary>
 	public static void Launch()
 	{
-		foreach (GameObject obj in Objects)
-			MarkDestroyed(obj);
-		Objects.Clear();
+		// The first scene's load then removes every object, kept ones too.
+		Objects.ForEach(o => o.kept = false);
 		destroyQueue.Clear();
 		timers.Clear();
 		coroutines.Clear();
@@ -120,9 +119,17 @@ public static class Host
 	/// <summary>Lets the object with the tag enter the trigger of each behaviour on target.</summary>
 	public static void EnterTrigger(GameObject other, GameObject target)
 	{
-		foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToList())
-			Call(behaviour, "OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
+		Broadcast(target, "OnTriggerEnter", other.GetComponent<Collider>() ?? other.AddComponent<Collider>());
 		EndFrame();
+	}
+
+	/// <summary>Calls the named method on each behaviour of the object. False when none has it.</summary>
+	internal static bool Broadcast(GameObject target, string methodName, params object[] args)
+	{
+		bool received = false;
+		foreach (MonoBehaviour behaviour in target.components.OfType<MonoBehaviour>().ToList())
+			received |= Call(behaviour, methodName, args);
+		return received;
 	}
 
 	/// <summary>Calls a method by name, private too, as Unity's messages do. False when there is none.</summary>

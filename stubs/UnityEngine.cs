@@ -84,10 +84,7 @@ namespace UnityEngine
 
 		public void BroadcastMessage(string methodName)
 		{
-			bool received = false;
-			foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
-				received |= Host.Call(behaviour, methodName);
-			if (!received)
+			if (!Host.Broadcast(gameObject, methodName))
 				Console.WriteLine("Error: BroadcastMessage " + methodName + " has no receiver!");
 		}
 	}
