@@ -17,11 +17,13 @@ internal class CAApplovinBannerAd : AdNetwork
 	{
 		//Here, X determines the horizontal position we're going to use and Y sets the vertical position
 		switch (adPosition) {
-		// Top, BottomLeft and Center use the same coordinates as the default branch.
+		// Top and Center use the same coordinates as the default branch.
 		case BannerPosition.Top:
-		case BannerPosition.BottomLeft:
 		case BannerPosition.Center:
 			AppLovin.ShowAd (-10000, -40000);
+			break;
+		case BannerPosition.BottomLeft:
+			AppLovin.ShowAd (-20000, -50000);
 			break;
 		case BannerPosition.Bottom:
 			AppLovin.ShowAd (-10000, -50000);

@@ -66,7 +66,7 @@ public class PriorityMediationManager : MediationManager
             if (!currentScene.interstitialAndVideoDetails.skipFirst || !currentScene.interstitialAndVideoDetails.IsFirst)
             {
                 networkId = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[i];
-                if (networkId.Equals(AdNetworkNameInterstitial.EMPTY))
+                if (networkId == AdNetworkName.EMPTY)
                 {
                     CALogManager.Instance.Log("Continuing showInterstitialWithPriority because slot is empty");
                     continue;
@@ -124,10 +124,8 @@ public class PriorityMediationManager : MediationManager
                     AdNetworkName networkId = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[i];
                     if (networkId == AdNetworkName.EMPTY)
                     {
-                        // Availability checks treat the first EMPTY entry as the end of the list.
-                        // Networks listed after it are never asked, while the show loops only step
-                        // over EMPTY and keep going.
-                        break;
+                        // Like the show loops, availability steps over an EMPTY entry.
+                        continue;
                     }
                     AdNetwork adNetworkManagerObj = (AdNetwork)adNetworksObjHashTable[networkId];
                     if (adNetworkManagerObj != null)
@@ -168,7 +166,7 @@ public class PriorityMediationManager : MediationManager
                     AdNetworkNameRewardedVideo networkIdRewardedVideo = (AdNetworkNameRewardedVideo)currentScene.rewardedVideoDetails.networkList[i];
                     if (networkIdRewardedVideo == AdNetworkNameRewardedVideo.EMPTY)
                     {
-                        break;
+                        continue;
                     }
                     AdNetwork adNetworkManagerObj = (AdNetwork)adNetworksObjHashTable[(AdNetworkName)networkIdRewardedVideo];
 
@@ -215,11 +213,15 @@ public class PriorityMediationManager : MediationManager
                 int j = 0;
                 // Advances the rotation cursor, wrapping to 0 past the end. For a list of 3, a
                 // Count of 2 becomes 0. The list must not be empty here, since a length of 0
-                // throws DivideByZeroException.
-                scene.rewardedVideoDetails.Count = (scene.rewardedVideoDetails.Count + 1) % scene.rewardedVideoDetails.networkList.Length;
-                i = scene.rewardedVideoDetails.Count;
-                j = scene.rewardedVideoDetails.networkList.Length - 1;
-                networkId = (AdNetworkName)scene.rewardedVideoDetails.networkList[i]; //get next ads Network..
+                // throws DivideByZeroException. Empty slots and networks that are not registered
+                // are stepped over.
+                do
+                {
+                    scene.rewardedVideoDetails.Count = (scene.rewardedVideoDetails.Count + 1) % scene.rewardedVideoDetails.networkList.Length;
+                    i = scene.rewardedVideoDetails.Count;
+                    j = scene.rewardedVideoDetails.networkList.Length - 1;
+                    networkId = (AdNetworkName)scene.rewardedVideoDetails.networkList[i]; //get next ads Network..
+                } while (i != 0 && (networkId == AdNetworkName.EMPTY || adNetworksObjHashTable[networkId] == null));
                 AdNetwork secondaryNetwork = (AdNetwork)adNetworksObjHashTable[networkId];
                 if (secondaryNetwork != null && networkId != AdNetworkName.EMPTY)
                 {

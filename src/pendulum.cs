@@ -16,7 +16,7 @@ public class pendulum : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		PendulumRotation();
+		Invoke("PendulumRotation", startTime);
 	}
 	
 	// Update is called once per frame

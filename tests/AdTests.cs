@@ -94,13 +94,13 @@ public class AdTests : GameTest
 	}
 
 	[Fact]
-	public void EmptyEndsPriorityAvailabilityWhileRoundRobinMovesPastIt()
+	public void PriorityAvailabilityStepsOverEmptyWhileRoundRobinMovesPastIt()
 	{
 		AdNetworkNameInterstitial[] list = { AdNetworkNameInterstitial.EMPTY, AdNetworkNameInterstitial.APPLOVININTERSTITIAL };
 		Launch();
 		Scene.interstitialAndVideoDetails.networkList = list;
-		Assert.False(Ads.IsInterstitialAvailable(0));
-		Assert.False(Ads.IsInterstitialAvailable(0));
+		Assert.True(Ads.IsInterstitialAvailable(0));
+		Assert.True(Ads.IsInterstitialAvailable(0));
 		Launch(MediationType.RoundRobin);
 		Scene.interstitialAndVideoDetails.networkList = list;
 		Assert.False(Ads.IsInterstitialAvailable(0));
@@ -123,6 +123,13 @@ public class AdTests : GameTest
 		Assert.Equal(0, Scene.rewardedVideoDetails.Count);
 		Assert.Equal(-1, rewarded.loadedForPlaceholderIndex);
 		Assert.Equal(0, Printed("requestAd called"));
+
+		Scene.rewardedVideoDetails.networkList = new[] { AdNetworkNameRewardedVideo.APPLOVINREWARDEDVIDEO, AdNetworkNameRewardedVideo.EMPTY, AdNetworkNameRewardedVideo.APPLOVINREWARDEDVIDEO };
+		Ads.LoadRewardedVideo(0);
+		Printed("");
+		Ads.onAdLoadFailed(AdNetworkName.APPLOVINREWARDEDVIDEO, AdFormat.REWARDED);
+		Assert.Equal(2, Scene.rewardedVideoDetails.Count);
+		Assert.Equal(1, Printed("CAApplovinRewardedVideo: requestAd called"));
 	}
 
 	[Fact]
