@@ -137,7 +137,7 @@ public static class GameScenes
 		Set(blade, "durationTime", 2f);
 		Set(blade, "delayTime", 0.5f);
 		pendulum swing = new GameObject("Pendulum").AddComponent<pendulum>();
-		Set(swing, "startTime", 0.5f);
+		Set(swing, "startTime", 0.25f);
 		Set(swing, "completionTime", 1.5f);
 		Set(swing, "rotationAngle", 45f);
 		Set(new GameObject("Windmill").AddComponent<RotateObject>(), "rotationsPerMinute", 10f);
