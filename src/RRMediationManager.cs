@@ -22,17 +22,17 @@ public class RRMediationManager : MediationManager
 		// Only the upper bound is checked; a negative index still reaches the array access below.
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			int placeholderUnpacked = 0;
-			CAScene cAScene = this.scenesArray[index];
-			placeholderUnpacked = (int)cAScene.placeholderName;
-			CALogManager.Instance.Log("Showing Scene " + cAScene.placeholderName);
-			if (cAScene.interstitialAndVideoDetails.networkList.Length <= 0)
+			int placeHolderIndex = 0;
+			CAScene currentScene = this.scenesArray[index];
+			placeHolderIndex = (int)currentScene.placeholderName;
+			CALogManager.Instance.Log("Showing Scene " + currentScene.placeholderName);
+			if (currentScene.interstitialAndVideoDetails.networkList.Length <= 0)
 			{
 				CALogManager.Instance.Log("Scene List is Empty");
 			}
 			else
 			{
-				this.showInterstitialWithRoundRobin(cAScene);
+				this.showInterstitialWithRoundRobin(currentScene);
 			}
 		}
 		else
@@ -48,7 +48,7 @@ public class RRMediationManager : MediationManager
 	private void showInterstitialWithRoundRobin(CAScene currentScene)
 	{
 		CALogManager.Instance.Log(this.GetType().Name + ": showInterstitialWithRoundRobin --- START ");
-		int placeholderUnpacked = (int)currentScene.placeholderName;
+		int placeHolderIndex = (int)currentScene.placeholderName;
 		AdNetworkName adNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
 		// An EMPTY slot only advances the cursor and shows nothing, so this call yields no ad and
 		// the next call starts at the following entry.
@@ -66,25 +66,25 @@ public class RRMediationManager : MediationManager
 			// network fails.
 			currentScene.interstitialAndVideoDetails.Count = (currentScene.interstitialAndVideoDetails.Count + 1) % currentScene.interstitialAndVideoDetails.networkList.Length;
 			AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
-			AdNetworkName adNetworkName2 = (AdNetworkName)currentScene.interstitialAndVideoDetails.failOver;
-			bool flag = false;
+			AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.failOver;
+			bool shown = false;
 			if (adNetwork != null)
 			{
-				flag = this.showAd(adNetworkName, placeholderUnpacked);
-				CALogManager.Instance.Log(this.GetType().Name + ": showInterstitialWithRoundRobin --- Primary AD " + flag);
+				shown = this.showAd(adNetworkName, placeHolderIndex);
+				CALogManager.Instance.Log(this.GetType().Name + ": showInterstitialWithRoundRobin --- Primary AD " + shown);
 			}
 			// The failover is tried only when the primary could not show, and at most once per
 			// call.
-			if (!flag)
+			if (!shown)
 			{
 				CALogManager.Instance.Log(this.GetType().Name + ": showInterstitialWithRoundRobin --- FAILOVER CALLED ");
-				adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName2];
-				if (adNetwork != null && adNetworkName2 != AdNetworkName.EMPTY)
+				adNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
+				if (adNetwork != null && failOverNetworkName != AdNetworkName.EMPTY)
 				{
 					// The network is marked as serving failover before showAd, so it is already
 					// set while the ad is shown.
 					adNetwork.isFailOver = true;
-					this.showAd(adNetworkName2, placeholderUnpacked);
+					this.showAd(failOverNetworkName, placeHolderIndex);
 				}
 			}
 		}
@@ -100,31 +100,31 @@ public class RRMediationManager : MediationManager
 		bool result = false;
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			if (cAScene.interstitialAndVideoDetails.networkList.Length > 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			if (currentScene.interstitialAndVideoDetails.networkList.Length > 0)
 			{
 				// Count is read without a range check, so it relies on staying inside the current
 				// list.
-				AdNetworkName adNetworkName = (AdNetworkName)cAScene.interstitialAndVideoDetails.networkList[cAScene.interstitialAndVideoDetails.Count];
-				AdNetworkName adNetworkName2 = (AdNetworkName)cAScene.interstitialAndVideoDetails.failOver;
+				AdNetworkName adNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
+				AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.failOver;
 				if (adNetworkName == AdNetworkName.EMPTY)
 				{
-					cAScene.interstitialAndVideoDetails.Count = (cAScene.interstitialAndVideoDetails.Count + 1) % cAScene.interstitialAndVideoDetails.networkList.Length;
+					currentScene.interstitialAndVideoDetails.Count = (currentScene.interstitialAndVideoDetails.Count + 1) % currentScene.interstitialAndVideoDetails.networkList.Length;
 				}
 				else
 				{
 					AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
-					if (adNetwork != null && adNetwork.isAdAvailable(placeholderUnpacked))
+					if (adNetwork != null && adNetwork.isAdAvailable(placeHolderIndex))
 					{
 						result = true;
 					}
 					else
 					{
-						AdNetwork adNetwork2 = (AdNetwork)this.adNetworksObjHashTable[adNetworkName2];
-						if (adNetwork2 != null && adNetworkName2 != AdNetworkName.EMPTY)
+						AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
+						if (failOverNetwork != null && failOverNetworkName != AdNetworkName.EMPTY)
 						{
-							result = adNetwork2.isAdAvailable(placeholderUnpacked);
+							result = failOverNetwork.isAdAvailable(placeHolderIndex);
 						}
 					}
 				}
@@ -142,31 +142,31 @@ public class RRMediationManager : MediationManager
 		bool result = false;
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			if (cAScene.rewardedVideoDetails.networkList.Length > 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			if (currentScene.rewardedVideoDetails.networkList.Length > 0)
 			{
-				AdNetworkNameRewardedVideo adNetworkNameRewardedVideo = cAScene.rewardedVideoDetails.networkList[cAScene.rewardedVideoDetails.Count];
-				AdNetworkNameRewardedVideo adNetworkNameRewardedVideo2 = cAScene.rewardedVideoDetails.failOver;
-				if (adNetworkNameRewardedVideo == AdNetworkNameRewardedVideo.EMPTY)
+				AdNetworkNameRewardedVideo networkIdRewardedVideo = currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
+				AdNetworkNameRewardedVideo failOverRewardedVideo = currentScene.rewardedVideoDetails.failOver;
+				if (networkIdRewardedVideo == AdNetworkNameRewardedVideo.EMPTY)
 				{
-					cAScene.rewardedVideoDetails.Count = (cAScene.rewardedVideoDetails.Count + 1) % cAScene.rewardedVideoDetails.networkList.Length;
+					currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
 				}
 				else
 				{
 					// Rewarded entries are cast to AdNetworkName to look them up in the same table
 					// as interstitial networks.
-					AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)adNetworkNameRewardedVideo];
-					if (adNetwork != null && adNetwork.isAdAvailable(placeholderUnpacked))
+					AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)networkIdRewardedVideo];
+					if (adNetwork != null && adNetwork.isAdAvailable(placeHolderIndex))
 					{
 						result = true;
 					}
 					else
 					{
-						AdNetwork adNetwork2 = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)adNetworkNameRewardedVideo2];
-						if (adNetwork2 != null && adNetworkNameRewardedVideo2 != AdNetworkNameRewardedVideo.EMPTY)
+						AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[(AdNetworkName)failOverRewardedVideo];
+						if (failOverNetwork != null && failOverRewardedVideo != AdNetworkNameRewardedVideo.EMPTY)
 						{
-							result = adNetwork2.isAdAvailable(placeholderUnpacked);
+							result = failOverNetwork.isAdAvailable(placeHolderIndex);
 						}
 					}
 				}
@@ -197,21 +197,21 @@ public class RRMediationManager : MediationManager
 			// there is no failover to pre-load.
 			if (loadedForPlaceholderIndex != -1)
 			{
-				CAScene cAScene = this.scenesArray[loadedForPlaceholderIndex];
-				int placeholderUnpacked = (int)cAScene.placeholderName;
-				AdNetworkName adNetworkName = (AdNetworkName)cAScene.rewardedVideoDetails.failOver;
-				AdNetwork adNetwork2 = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
+				CAScene currentScene = this.scenesArray[loadedForPlaceholderIndex];
+				int placeHolderIndex = (int)currentScene.placeholderName;
+				AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
+				AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
 				// Skips the failover when it is the network that just failed, so the same network
 				// is not requested again.
-				if (adNetwork2 != null && adNetworkName != AdNetworkName.EMPTY && adNetwork2 != adNetwork)
+				if (failOverNetwork != null && adNetworkName != AdNetworkName.EMPTY && failOverNetwork != adNetwork)
 				{
-					if (!adNetwork2.isAdLoaded)
+					if (!failOverNetwork.isAdLoaded)
 					{
-						adNetwork2.requestAd(placeholderUnpacked);
+						failOverNetwork.requestAd(placeHolderIndex);
 					}
 					else
 					{
-						CALogManager.Instance.Log("LoadSecondaryAd " + adNetwork2.networkName + " is already loaded");
+						CALogManager.Instance.Log("LoadSecondaryAd " + failOverNetwork.networkName + " is already loaded");
 					}
 				}
 			}
@@ -221,14 +221,14 @@ public class RRMediationManager : MediationManager
 	public override void loadRewardedVideo(int index)
 	{
 		// Unlike the show paths, no bounds check is made, so an out-of-range index throws here.
-		CAScene cAScene = this.scenesArray[index];
-		int placeholderUnpacked = (int)cAScene.placeholderName;
-		if (cAScene.rewardedVideoDetails.networkList.Length == 0)
+		CAScene currentScene = this.scenesArray[index];
+		int placeHolderIndex = (int)currentScene.placeholderName;
+		if (currentScene.rewardedVideoDetails.networkList.Length == 0)
 		{
 			CALogManager.Instance.Log("Rewarded Video list is empty");
 			return;
 		}
-		AdNetworkName adNetworkName = (AdNetworkName)cAScene.rewardedVideoDetails.networkList[cAScene.rewardedVideoDetails.Count];
+		AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
 		// Unlike the show path, an EMPTY entry does not advance the cursor here, so loading keeps
 		// stopping at that slot until a show or availability check moves past it.
 		if (!adNetworkName.Equals(AdNetworkName.EMPTY))
@@ -244,7 +244,7 @@ public class RRMediationManager : MediationManager
 			{
 				if (!adNetwork.isAdLoaded)
 				{
-					adNetwork.requestAd(placeholderUnpacked);
+					adNetwork.requestAd(placeHolderIndex);
 				}
 				else
 				{
@@ -258,16 +258,16 @@ public class RRMediationManager : MediationManager
 	{
 		if (index < this.scenesArray.Length)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			CALogManager.Instance.Log("Showing Scene " + cAScene.placeholderName);
-			if (cAScene.rewardedVideoDetails.networkList.Length <= 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			CALogManager.Instance.Log("Showing Scene " + currentScene.placeholderName);
+			if (currentScene.rewardedVideoDetails.networkList.Length <= 0)
 			{
 				CALogManager.Instance.Log("Scene List is Empty");
 			}
 			else
 			{
-				this.showRewardedVideoWithRoundRobin(cAScene, index);
+				this.showRewardedVideoWithRoundRobin(currentScene, index);
 			}
 		}
 	}
@@ -277,7 +277,7 @@ public class RRMediationManager : MediationManager
 	/// </summary>
 	private void showRewardedVideoWithRoundRobin(CAScene currentScene, int index)
 	{
-		bool flag = false;
+		bool shown = false;
 		AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
 		if (adNetworkName.Equals((AdNetworkName)AdNetworkNameRewardedVideo.EMPTY))
 		{
@@ -285,35 +285,35 @@ public class RRMediationManager : MediationManager
 		}
 		else
 		{
-			AdNetworkName adNetworkName2 = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
+			AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
 			if (currentScene.rewardedVideoDetails.skipFirst && currentScene.rewardedVideoDetails.IsFirst)
 			{
 			}
 			else
 			{
 				currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
-				int placeholderUnpacked = (int)currentScene.placeholderName;
+				int placeHolderIndex = (int)currentScene.placeholderName;
 				AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
 				if (adNetwork != null)
 				{
-					flag = this.showAd(adNetworkName, placeholderUnpacked);
+					shown = this.showAd(adNetworkName, placeHolderIndex);
 				}
-				if (!flag)
+				if (!shown)
 				{
-					adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName2];
-					if (adNetwork != null && adNetworkName2 != AdNetworkName.EMPTY)
+					adNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
+					if (adNetwork != null && failOverNetworkName != AdNetworkName.EMPTY)
 					{
 						adNetwork.isFailOver = true;
-						bool flag2 = this.showAd(adNetworkName2, placeholderUnpacked);
-						if (!flag2)
+						bool failOverShown = this.showAd(failOverNetworkName, placeHolderIndex);
+						if (!failOverShown)
 						{
-							CALogManager.Instance.Log(" Unable to Show " + adNetworkName2 + " (Failover Ad)");
+							CALogManager.Instance.Log(" Unable to Show " + failOverNetworkName + " (Failover Ad)");
 						}
 						else
 						{
 							CALogManager.Instance.Log(string.Concat(new object[]
 							{
-								adNetworkName2,
+								failOverNetworkName,
 								" (Failover ad) shown successfully"
 							}));
 						}

@@ -20,11 +20,11 @@ public class RTBMediationManager : MediationManager
 	{
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			int placeholderUnpacked = 0;
-			CAScene cAScene = this.scenesArray[index];
-			placeholderUnpacked = (int)cAScene.placeholderName;
-			CALogManager.Instance.Log("Showing Scene with RTB " + cAScene.placeholderName);
-			if (cAScene.interstitialAndVideoDetails.networkList.Length <= 0)
+			int placeHolderIndex = 0;
+			CAScene currentScene = this.scenesArray[index];
+			placeHolderIndex = (int)currentScene.placeholderName;
+			CALogManager.Instance.Log("Showing Scene with RTB " + currentScene.placeholderName);
+			if (currentScene.interstitialAndVideoDetails.networkList.Length <= 0)
 			{
 				CALogManager.Instance.Log("Scene List is Empty");
 			}
@@ -49,27 +49,27 @@ public class RTBMediationManager : MediationManager
 		bool result = false;
 		if (index < this.scenesArray.Length)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			if (cAScene.interstitialAndVideoDetails.networkList.Length > 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			if (currentScene.interstitialAndVideoDetails.networkList.Length > 0)
 			{
-				AdNetworkName adNetworkName = (AdNetworkName)cAScene.interstitialAndVideoDetails.networkList[cAScene.interstitialAndVideoDetails.Count];
-				AdNetworkName adNetworkName2 = (AdNetworkName)cAScene.interstitialAndVideoDetails.failOver;
+				AdNetworkName adNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
+				AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.failOver;
 				// Unlike the round-robin variant, an EMPTY slot does not advance Count here, so
 				// the result stays false until something else moves the cursor.
 				if (adNetworkName != AdNetworkName.EMPTY)
 				{
 					AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
-					if (adNetwork != null && adNetwork.isAdAvailable(placeholderUnpacked))
+					if (adNetwork != null && adNetwork.isAdAvailable(placeHolderIndex))
 					{
 						result = true;
 					}
 					else
 					{
-						AdNetwork adNetwork2 = (AdNetwork)this.adNetworksObjHashTable[adNetworkName2];
-						if (adNetwork2 != null && adNetworkName2 != AdNetworkName.EMPTY)
+						AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
+						if (failOverNetwork != null && failOverNetworkName != AdNetworkName.EMPTY)
 						{
-							result = adNetwork2.isAdAvailable(placeholderUnpacked);
+							result = failOverNetwork.isAdAvailable(placeHolderIndex);
 						}
 					}
 				}
@@ -87,25 +87,25 @@ public class RTBMediationManager : MediationManager
 		bool result = false;
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			if (cAScene.rewardedVideoDetails.networkList.Length > 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			if (currentScene.rewardedVideoDetails.networkList.Length > 0)
 			{
-				AdNetworkName adNetworkName = (AdNetworkName)cAScene.rewardedVideoDetails.networkList[cAScene.rewardedVideoDetails.Count];
-				AdNetworkName adNetworkName2 = (AdNetworkName)cAScene.rewardedVideoDetails.failOver;
+				AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
+				AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
 				if (adNetworkName != AdNetworkName.EMPTY)
 				{
 					AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
-					if (adNetwork != null && adNetwork.isAdAvailable(placeholderUnpacked))
+					if (adNetwork != null && adNetwork.isAdAvailable(placeHolderIndex))
 					{
 						result = true;
 					}
 					else
 					{
-						AdNetwork adNetwork2 = (AdNetwork)this.adNetworksObjHashTable[adNetworkName2];
-						if (adNetwork2 != null && adNetworkName2 != AdNetworkName.EMPTY)
+						AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
+						if (failOverNetwork != null && failOverNetworkName != AdNetworkName.EMPTY)
 						{
-							result = adNetwork2.isAdAvailable(placeholderUnpacked);
+							result = failOverNetwork.isAdAvailable(placeHolderIndex);
 						}
 					}
 				}
@@ -139,10 +139,10 @@ public class RTBMediationManager : MediationManager
 	{
 		if (index < this.scenesArray.Length)
 		{
-			CAScene cAScene = this.scenesArray[index];
-			int placeholderUnpacked = (int)cAScene.placeholderName;
-			CALogManager.Instance.Log("Showing Scene with RTB" + cAScene.placeholderName);
-			if (cAScene.rewardedVideoDetails.networkList.Length <= 0)
+			CAScene currentScene = this.scenesArray[index];
+			int placeHolderIndex = (int)currentScene.placeholderName;
+			CALogManager.Instance.Log("Showing Scene with RTB" + currentScene.placeholderName);
+			if (currentScene.rewardedVideoDetails.networkList.Length <= 0)
 			{
 				CALogManager.Instance.Log("Scene List is Empty");
 			}
