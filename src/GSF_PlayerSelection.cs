@@ -276,8 +276,7 @@ public class GSF_PlayerSelection : MonoBehaviour
 		StartCoroutine (LevelStart ());
         #region Analytics
         // This is 1-based for the event name, so current 0 reports "Player 1 Selected".
-        var d = current + 1;
-        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start,"Player " + d + " Selected");
+        GameAnalytics.NewProgressionEvent(GAProgressionStatus.Start,"Player " + (current + 1) + " Selected");
         #endregion
     }
 

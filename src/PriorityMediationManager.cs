@@ -298,7 +298,6 @@ public class PriorityMediationManager : MediationManager
         if (index < scenesArray.Length)
         {
             CAScene currentScene = scenesArray[index];
-            int placeHolderIndex = (int)currentScene.placeholderName;
             CALogManager.Instance.Log("Showing Scene " + currentScene.placeholderName);
             if (currentScene.rewardedVideoDetails.networkList.Length <= 0)
             {

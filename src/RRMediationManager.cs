@@ -22,9 +22,7 @@ public class RRMediationManager : MediationManager
 		// Only the upper bound is checked; a negative index still reaches the array access below.
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			int placeHolderIndex = 0;
 			CAScene currentScene = this.scenesArray[index];
-			placeHolderIndex = (int)currentScene.placeholderName;
 			CALogManager.Instance.Log("Showing Scene " + currentScene.placeholderName);
 			if (currentScene.interstitialAndVideoDetails.networkList.Length <= 0)
 			{
@@ -52,15 +50,12 @@ public class RRMediationManager : MediationManager
 		AdNetworkName adNetworkName = (AdNetworkName)currentScene.interstitialAndVideoDetails.networkList[currentScene.interstitialAndVideoDetails.Count];
 		// An EMPTY slot only advances the cursor and shows nothing, so this call yields no ad and
 		// the next call starts at the following entry.
-		if (adNetworkName.Equals((AdNetworkName)AdNetworkNameInterstitial.EMPTY))
+		if (adNetworkName.Equals(AdNetworkName.EMPTY))
 		{
 			currentScene.interstitialAndVideoDetails.Count = (currentScene.interstitialAndVideoDetails.Count + 1) % currentScene.interstitialAndVideoDetails.networkList.Length;
 			return;
 		}
-		else if (currentScene.interstitialAndVideoDetails.skipFirst && currentScene.interstitialAndVideoDetails.IsFirst)
-		{
-		}
-		else
+		else if (!currentScene.interstitialAndVideoDetails.skipFirst || !currentScene.interstitialAndVideoDetails.IsFirst)
 		{
 			// The cursor moves before the show attempt, so the next call rotates on even if this
 			// network fails.
@@ -259,7 +254,6 @@ public class RRMediationManager : MediationManager
 		if (index < this.scenesArray.Length)
 		{
 			CAScene currentScene = this.scenesArray[index];
-			int placeHolderIndex = (int)currentScene.placeholderName;
 			CALogManager.Instance.Log("Showing Scene " + currentScene.placeholderName);
 			if (currentScene.rewardedVideoDetails.networkList.Length <= 0)
 			{
@@ -279,17 +273,14 @@ public class RRMediationManager : MediationManager
 	{
 		bool shown = false;
 		AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.networkList[currentScene.rewardedVideoDetails.Count];
-		if (adNetworkName.Equals((AdNetworkName)AdNetworkNameRewardedVideo.EMPTY))
+		if (adNetworkName.Equals(AdNetworkName.EMPTY))
 		{
 			currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
 		}
 		else
 		{
 			AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
-			if (currentScene.rewardedVideoDetails.skipFirst && currentScene.rewardedVideoDetails.IsFirst)
-			{
-			}
-			else
+			if (!currentScene.rewardedVideoDetails.skipFirst || !currentScene.rewardedVideoDetails.IsFirst)
 			{
 				currentScene.rewardedVideoDetails.Count = (currentScene.rewardedVideoDetails.Count + 1) % currentScene.rewardedVideoDetails.networkList.Length;
 				int placeHolderIndex = (int)currentScene.placeholderName;
@@ -311,11 +302,7 @@ public class RRMediationManager : MediationManager
 						}
 						else
 						{
-							CALogManager.Instance.Log(string.Concat(new object[]
-							{
-								failOverNetworkName,
-								" (Failover ad) shown successfully"
-							}));
+							CALogManager.Instance.Log(failOverNetworkName + " (Failover ad) shown successfully");
 						}
 					}
 				}

@@ -20,9 +20,7 @@ public class RTBMediationManager : MediationManager
 	{
 		if (this.scenesArray.Length - 1 >= index)
 		{
-			int placeHolderIndex = 0;
 			CAScene currentScene = this.scenesArray[index];
-			placeHolderIndex = (int)currentScene.placeholderName;
 			CALogManager.Instance.Log("Showing Scene with RTB " + currentScene.placeholderName);
 			if (currentScene.interstitialAndVideoDetails.networkList.Length <= 0)
 			{
@@ -140,7 +138,6 @@ public class RTBMediationManager : MediationManager
 		if (index < this.scenesArray.Length)
 		{
 			CAScene currentScene = this.scenesArray[index];
-			int placeHolderIndex = (int)currentScene.placeholderName;
 			CALogManager.Instance.Log("Showing Scene with RTB" + currentScene.placeholderName);
 			if (currentScene.rewardedVideoDetails.networkList.Length <= 0)
 			{
