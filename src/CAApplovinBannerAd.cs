@@ -5,7 +5,7 @@ internal class CAApplovinBannerAd : AdNetwork
 	public override IEnumerator initialize (string gameObjectName, string deviceID, bool userConsent)
 	{
 		// The key must be set before InitializeSdk so that initialization uses it.
-		AppLovin.SetSdkKey (adIDs["appID"]);
+		AppLovin.SetSdkKey (adIDs[CAConstants.ADAPP_ID]);
 		AppLovin.InitializeSdk ();		
 		// SDK callbacks are sent to the Unity GameObject with this name.
 		AppLovin.SetUnityAdListener (gameObjectName);

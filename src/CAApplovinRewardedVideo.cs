@@ -4,7 +4,7 @@ internal class CAApplovinRewardedVideo : AdNetwork
 {	
 	public override IEnumerator initialize (string gameObjectName, string uniqueDeviceID, bool userConsent)
 	{
-		AppLovin.SetSdkKey (adIDs["appID"]);
+		AppLovin.SetSdkKey (adIDs[CAConstants.ADAPP_ID]);
 		AppLovin.InitializeSdk ();		
 		AppLovin.SetUnityAdListener (gameObjectName);
 		setUserConsent (userConsent);
