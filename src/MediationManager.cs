@@ -22,7 +22,7 @@ public abstract class MediationManager
 	public abstract void showInterstitial(int index);
 	public abstract bool isInterstitialAvailable(int index);
 	public abstract bool isRewardedVideoAvailable(int index);
-	public abstract void onAdLoadFailed(AdNetworkName placeholder);
+	public abstract void onAdLoadFailed(AdNetworkName networkName);
 	public abstract void loadRewardedVideo(int index);
 	public abstract void showRewardedVideo(int index);
 

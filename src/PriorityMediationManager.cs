@@ -191,12 +191,12 @@ public class PriorityMediationManager : MediationManager
     /// <summary>
     /// When one AdNetwork fails to load, load another AdNetwork from list.
     /// </summary>
-    /// <param name="placeholder">AdNetworkName</param>
-    public override void onAdLoadFailed(AdNetworkName placeholder)
+    /// <param name="networkName">AdNetworkName</param>
+    public override void onAdLoadFailed(AdNetworkName networkName)
     {
         // The failing network must have an entry in adNetworksObjHashTable, because it is
         // dereferenced with no null check.
-        AdNetwork network = (AdNetwork)adNetworksObjHashTable[placeholder];
+        AdNetwork network = (AdNetwork)adNetworksObjHashTable[networkName];
         network.isAdLoaded = false;
         if (network.format == AdFormat.REWARDED)
         {
@@ -209,8 +209,8 @@ public class PriorityMediationManager : MediationManager
                 CAScene scene = scenesArray[index];
                 int placeHolderIndex = (int)scene.placeholderName;
                 AdNetworkName networkId;
-                int i = 0;
-                int j = 0;
+                int nextIndex = 0;
+                int lastIndex = 0;
                 // Advances the rotation cursor, wrapping to 0 past the end. For a list of 3, a
                 // Count of 2 becomes 0. The list must not be empty here, since a length of 0
                 // throws DivideByZeroException. Empty slots and networks that are not registered
@@ -218,17 +218,17 @@ public class PriorityMediationManager : MediationManager
                 do
                 {
                     scene.rewardedVideoDetails.Count = (scene.rewardedVideoDetails.Count + 1) % scene.rewardedVideoDetails.networkList.Length;
-                    i = scene.rewardedVideoDetails.Count;
-                    j = scene.rewardedVideoDetails.networkList.Length - 1;
-                    networkId = (AdNetworkName)scene.rewardedVideoDetails.networkList[i]; //get next ads Network..
-                } while (i != 0 && (networkId == AdNetworkName.EMPTY || adNetworksObjHashTable[networkId] == null));
+                    nextIndex = scene.rewardedVideoDetails.Count;
+                    lastIndex = scene.rewardedVideoDetails.networkList.Length - 1;
+                    networkId = (AdNetworkName)scene.rewardedVideoDetails.networkList[nextIndex]; //get next ads Network..
+                } while (nextIndex != 0 && (networkId == AdNetworkName.EMPTY || adNetworksObjHashTable[networkId] == null));
                 AdNetwork secondaryNetwork = (AdNetwork)adNetworksObjHashTable[networkId];
                 if (secondaryNetwork != null && networkId != AdNetworkName.EMPTY)
                 {
                     // When the cursor wraps back to 0, every network in the list has had its turn.
                     // The chain then stops, with no new request and the network released from any
                     // scene.
-                    if (i > j || i == 0)
+                    if (nextIndex > lastIndex || nextIndex == 0)
                     {
                         secondaryNetwork.loadedForPlaceholderIndex = -1;
                     }

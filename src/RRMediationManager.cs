@@ -178,9 +178,9 @@ public class RRMediationManager : MediationManager
 	/// Throws if no network is registered under the given name, because adNetwork is dereferenced
 	/// without a null check.
 	/// </summary>
-	public override void onAdLoadFailed(AdNetworkName placeholder)
+	public override void onAdLoadFailed(AdNetworkName networkName)
 	{
-		AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[placeholder];
+		AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[networkName];
 		adNetwork.isAdLoaded = false;
 		// Only rewarded failures trigger a backup load; interstitial failures only clear the
 		// loaded flag.

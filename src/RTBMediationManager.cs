@@ -120,9 +120,9 @@ public class RTBMediationManager : MediationManager
 	/// No failover load here; only the loaded flag is cleared. Throws if the name is not
 	/// registered.
 	/// </summary>
-	public override void onAdLoadFailed(AdNetworkName placeholder)
+	public override void onAdLoadFailed(AdNetworkName networkName)
 	{
-		AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[placeholder];
+		AdNetwork adNetwork = (AdNetwork)this.adNetworksObjHashTable[networkName];
 		adNetwork.isAdLoaded = false;
 	}
 
