@@ -194,11 +194,11 @@ public class RRMediationManager : MediationManager
 			{
 				CAScene currentScene = this.scenesArray[loadedForPlaceholderIndex];
 				int placeHolderIndex = (int)currentScene.placeholderName;
-				AdNetworkName adNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
-				AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[adNetworkName];
+				AdNetworkName failOverNetworkName = (AdNetworkName)currentScene.rewardedVideoDetails.failOver;
+				AdNetwork failOverNetwork = (AdNetwork)this.adNetworksObjHashTable[failOverNetworkName];
 				// Skips the failover when it is the network that just failed, so the same network
 				// is not requested again.
-				if (failOverNetwork != null && adNetworkName != AdNetworkName.EMPTY && failOverNetwork != adNetwork)
+				if (failOverNetwork != null && failOverNetworkName != AdNetworkName.EMPTY && failOverNetwork != adNetwork)
 				{
 					if (!failOverNetwork.isAdLoaded)
 					{
